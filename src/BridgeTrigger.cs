@@ -19,11 +19,13 @@ public class BridgeTrigger : Trigger {
 
 	// Update is called once per frame
 	void Update () {
-		// While on, this calls Activate every frame; switching off only stops the calls.
+		// While on, this calls Activate every frame; while off, Desactivate turns the bridge back.
 		if (isActivated){
 		if (bridgeScript)
 				this.bridgeScript.Activate ();
 		}
+		else if (bridgeScript)
+			this.bridgeScript.Desactivate ();
 	}
 
 	public override void Switch ()
