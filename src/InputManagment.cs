@@ -171,8 +171,9 @@ public class InputManagment : MonoBehaviour {
 			orderIndex++;
 		}
 
-		// An empty queue still counts a turn.
+		// An empty queue still counts a turn; the combination text is cleared with the queue it shows.
 		this.actions.Clear ();
+		this.combinationText.text = "";
 
 		this.isExecuting = false;
 

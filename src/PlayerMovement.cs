@@ -66,7 +66,7 @@ public class PlayerMovement : MonoBehaviour {
 		/* GIRANT CAP EL COSTAT */
 		Quaternion rot = transform.rotation;
 		// Yaw 90 faces +x, the direction of travel.
-		rot = Quaternion.Euler (rot.eulerAngles.x, 90.0f, rot.eulerAngles.x);
+		rot = Quaternion.Euler (rot.eulerAngles.x, 90.0f, rot.eulerAngles.z);
 		transform.rotation = rot;
 
 
@@ -106,7 +106,7 @@ public class PlayerMovement : MonoBehaviour {
 		/* GIRANT CAP L'ALTRE COSTAT */
 		Quaternion rot = transform.rotation;
 		// Yaw 270 faces -x for the backward step.
-		rot = Quaternion.Euler (rot.eulerAngles.x, 270.0f, rot.eulerAngles.x);
+		rot = Quaternion.Euler (rot.eulerAngles.x, 270.0f, rot.eulerAngles.z);
 		transform.rotation = rot;
 		this.avatar.SetIsWalking (true);
 		

@@ -12,6 +12,8 @@ public class StartScreen : MonoBehaviour {
 	}
 	
 	public void InitGame () {
+		// A new game counts its levels from the first again.
+		GameStatus.currentLevel = 1;
 		Application.LoadLevel(1);
 	}
 }

@@ -40,8 +40,8 @@ public class GameTests {
 	public void ButtonsAndKeysQueueOrdersAndOnlyButtonsShowThem() {
 		// Queued: forward (players[1]), backward (players[0]), action (players[1], on the bridge's switch),
 		// backward (players[0], onto the elevator's switch), right key (players[1]), Space (players[0]).
-		string state = Level("forward", "backward", "action", "backward", "right", "wait 0.5", "space", "play", "wait 7");
-		Assert.Contains("player1 (2.0, 0.5, 0.0) | '>-<-*-<-' |", state);
+		Assert.Contains(" | '>-<-*-<-' |", Level("forward", "backward", "action", "backward", "right", "wait 0.5", "space"));
+		Assert.Contains("player1 (2.0, 0.5, 0.0) |", Play("play", "wait 7"));
 		Assert.True(Jumped(1));
 		Assert.True(Jumped(0));
 	}
@@ -49,7 +49,7 @@ public class GameTests {
 	[Fact]
 	public void PlayAlternatesThePlayersPausesAfterEachPairAndCountsTurns() {
 		Assert.Contains("player0 (-1.0, 0.5, 0.0) | player1 (1.0, 0.5, 0.0) | '>-<->-' | Turns : 0 |", Level("forward", "backward", "forward", "play", "wait 1"));
-		Assert.Contains("player0 (-1.0, 0.5, 0.0) | player1 (2.0, 0.5, 0.0) | '>-<->-' | Turns : 1 |", Play("wait 2"));
+		Assert.Contains("player0 (-1.0, 0.5, 0.0) | player1 (2.0, 0.5, 0.0) | '' | Turns : 1 |", Play("wait 2"));
 		// An empty queue still counts a turn.
 		Assert.Contains("Turns : 2 |", Play("play"));
 	}
@@ -96,7 +96,7 @@ public class GameTests {
 		Assert.Contains("player1 (-2.0, 3.5, 0.0)", up);
 		Assert.Contains("elevator (-2.0, 3.0, 0.0)", up);
 		// players[0] steps onto the switch beside the elevator and flips it; then players[1], back down, flips it.
-		Assert.Contains("player1 (-2.0, 0.5, 0.0) | '<-*-<-*-*-*-<-*-*-' | Turns : 2 | bridge (0.0, 0.0, 0.0) | elevator (-2.0, 0.0, 0.0)", Play("action", "backward", "action", "action", "play", "wait 7"));
+		Assert.Contains("player1 (-2.0, 0.5, 0.0) | '' | Turns : 2 | bridge (0.0, 0.0, 0.0) | elevator (-2.0, 0.0, 0.0)", Play("action", "backward", "action", "action", "play", "wait 7"));
 		Assert.Contains("player1 (-2.0, 3.5, 0.0)", Play("action", "play", "wait 4"));
 	}
 
@@ -119,11 +119,13 @@ public class GameTests {
 
 	[Fact]
 	public void FinishLoadsTheNextLevelOnceBothPlayersArrive() {
-		int next = GameStatus.currentLevel + 1;
-		string one = Level("forward", "forward", "forward", "forward", "forward", "play", "wait 5");
-		Assert.StartsWith("level 1 | player0 (2.0, 0.5, 0.0) | player1 away |", one);
-		Assert.StartsWith("level " + next + " | player0 (0.0, 0.5, 0.0)", Play("action", "forward", "play", "wait 1"));
-		Assert.Equal(next, GameStatus.currentLevel);
+		// A second game from the start screen counts its levels from the first again.
+		for (int game = 0; game < 2; game++) {
+			string one = Level("forward", "forward", "forward", "forward", "forward", "play", "wait 5");
+			Assert.StartsWith("level 1 | player0 (2.0, 0.5, 0.0) | player1 away |", one);
+			Assert.StartsWith("level 2 | player0 (0.0, 0.5, 0.0)", Play("action", "forward", "play", "wait 1"));
+			Assert.Equal(2, GameStatus.currentLevel);
+		}
 	}
 
 	[Fact]
