@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, then the rules they rest on, played through the example's levels and commands.
+// One test for each thing the game does, then the rules it rests on, played through the example's levels and commands.
 using System.Linq;
 using UnityEngine;
 using Xunit;
